@@ -1,0 +1,7 @@
+namespace DordeNia.Configuration.ComponentModel
+{
+    public interface IValidationFunction
+    {
+        bool Validate(object value);
+    }
+}

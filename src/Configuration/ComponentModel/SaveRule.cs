@@ -1,0 +1,11 @@
+namespace DordeNia.Configuration.ComponentModel
+{
+    public enum SaveRule
+    {
+        Standard,
+
+        Collection,
+
+        NestedOptions,
+    }
+}

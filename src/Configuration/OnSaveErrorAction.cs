@@ -1,0 +1,16 @@
+using DordeNia.Configuration.ComponentModel;
+
+namespace DordeNia.Configuration
+{
+    public enum OnSaveErrorAction
+    {
+        [EnumName("OnSaveErrorAction.WindowPositionSave")]
+        ShowChangePathDialog,
+
+        [EnumName("OnSaveErrorAction.Ignore")]
+        None,
+
+        [EnumName("OnSaveErrorAction.SaveDefaultLocation")]
+        SaveDefaultLocation
+    }
+}

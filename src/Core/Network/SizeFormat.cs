@@ -1,0 +1,9 @@
+namespace DordeNia.Core.Network
+{
+    public enum SizeFormat
+    {
+        Regular,
+
+        Speed,
+    }
+}

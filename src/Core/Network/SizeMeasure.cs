@@ -1,0 +1,13 @@
+namespace DordeNia.Core.Network
+{
+    public enum SizeMeasure
+    {
+        Bytes,
+
+        KiloBytes,
+
+        MegaBytes,
+
+        GigaBytes,
+    }
+}

@@ -1,0 +1,7 @@
+namespace DordeNia.Core.Runtime
+{
+    public interface IStringComparable
+    {
+        string StringValue { get; }
+    }
+}
