@@ -4,7 +4,6 @@ using DordeNia.DownloadManager;
 using DordeNia.DownloadManager.Presentation;
 using DordeNia.DownloadManager.Scheduling;
 using DordeNia.DownloadManager.Analyzation;
-using DordeNia.DownloadManager.Files;
 using System.Runtime.Remoting.Channels;
 using DordeNia.DownloadManager.Plugins;
 using System.Reflection;

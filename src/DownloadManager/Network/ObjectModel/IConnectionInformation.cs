@@ -1,0 +1,6 @@
+namespace DordeNia.DownloadManager.Network.ObjectModel
+{
+    public interface IConnectionInformation
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace DordeNia.DownloadManager.Network.ObjectModel
+{
+    public interface IDownloadProcess
+    {
+        DownloadProperties Properties { get; }
+    }
+}

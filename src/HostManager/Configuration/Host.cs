@@ -1,0 +1,6 @@
+namespace DordeNia.HostManager.Configuration
+{
+    public sealed class Host
+    {
+    }
+}

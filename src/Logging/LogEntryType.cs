@@ -1,0 +1,13 @@
+namespace DordeNia.Logging
+{
+    public enum LogEntryType
+    {
+        Information,
+
+        Warning,
+
+        Success,
+
+        Error
+    }
+}

@@ -1,0 +1,11 @@
+namespace DordeNia.Startup.Activation
+{
+    public interface IActivationService
+    {
+        void AddUrl(string url);
+
+        void Ping();
+
+        void Activate();
+    }
+}

@@ -1,0 +1,7 @@
+namespace DordeNia.Workspace.ComponentModel
+{
+    public enum Page
+    {
+        DownloadManager
+    }
+}
