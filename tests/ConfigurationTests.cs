@@ -43,7 +43,7 @@ namespace DordeNia.Tests
                 Config.Query<NotificationOptions>().DisplayTime = NotificationDisplayTime.Sec10;
                 Config.Query<NotificationOptions>().UseFadeIn = false;
                 Config.Query<AdapterManagerOptions>().DisabledAdapters.Clear();
-                Config.Query<AdapterManagerOptions>().DisabledAdapters.Add("metacafe");
+                Config.Query<AdapterManagerOptions>().DisabledAdapters.Add("disabled.adapter");
                 NotificationOptions saved = Config.Query<NotificationOptions>();
                 Config.Save();
 
@@ -59,7 +59,7 @@ namespace DordeNia.Tests
                 Assert.False(loaded.UseFadeIn);
                 Assert.Equal("pässword", Config.Query<ProxyOptions>().Credentials.Password);
                 Assert.Equal("user", Config.Query<ProxyOptions>().Credentials.UserName);
-                Assert.Equal(new[] { "metacafe" }, Config.Query<AdapterManagerOptions>().DisabledAdapters);
+                Assert.Equal(new[] { "disabled.adapter" }, Config.Query<AdapterManagerOptions>().DisabledAdapters);
                 Assert.Equal(encoded, Config.Query<RecoveryOptions>().UsePasswordEncryption);
             }
         }

@@ -30,7 +30,7 @@ namespace DordeNia.Configuration.Forms
         }
     }
 
-    public sealed class TextEditor : EditorBase
+    public class TextEditor : EditorBase
     {
         private readonly TextBox box = new TextBox { Dock = DockStyle.Fill };
 
@@ -177,35 +177,21 @@ namespace DordeNia.Configuration.Forms
     }
 
     /// <summary>A folder's path, typed or chosen with the browse button.</summary>
-    public sealed class FolderPicker : EditorBase
+    public sealed class FolderPicker : TextEditor
     {
-        private readonly TextBox box = new TextBox { Dock = DockStyle.Fill };
-
         public FolderPicker()
         {
             Button browse = new Button { Text = "...", Dock = DockStyle.Right, Width = 30 };
             browse.Click += this.Browse;
-            this.Controls.Add(this.box);
             this.Controls.Add(browse);
-            this.box.TextChanged += this.OnValueChanged;
-        }
-
-        protected override object GetValue()
-        {
-            return this.box.Text;
-        }
-
-        protected override void SetValue(object value)
-        {
-            this.box.Text = (string)value;
         }
 
         private void Browse(object sender, EventArgs e)
         {
-            using (FolderBrowserDialog dialog = new FolderBrowserDialog { SelectedPath = this.box.Text })
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog { SelectedPath = (string)this.Value })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
-                    this.box.Text = dialog.SelectedPath;
+                    this.Value = dialog.SelectedPath;
             }
         }
     }

@@ -54,7 +54,7 @@ namespace DordeNia.Configuration.Forms
                 editor.RelatedProperty = pi;
                 editor.Anchor = AnchorStyles.Left | AnchorStyles.Right;
                 if (attr.Editor == PropertyEditor.EncodingComboBox)
-                    editor.SetStandardValues(Encoding.GetEncodings().Select(e => new ValuePair<string, int>(e.DisplayName, e.CodePage)));
+                    editor.SetStandardValues(Encoding.GetEncodings().Select(e => new ValuePair<string, int>(e.Name, e.CodePage)));
                 else if (pi.PropertyType == typeof(Color))
                     editor.SetStandardValues(typeof(Color).GetProperties(BindingFlags.Public | BindingFlags.Static).Select(p => new ValuePair<string, int>(p.Name, 0)));
                 else if (pi.PropertyType.IsEnum)

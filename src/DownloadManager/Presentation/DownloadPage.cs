@@ -33,6 +33,8 @@ namespace DordeNia.DownloadManager.Presentation
         private readonly List<Download> downloads = new List<Download>();
         private readonly List<QueueColumns> columns = new List<QueueColumns>();
         private readonly Timer timer = new Timer { Interval = 1000 };
+        private readonly Timer addTimer = new Timer { Interval = 500 };
+        private readonly List<DownloadProperties> added = new List<DownloadProperties>();
         private readonly DownloadManagerDisplayOptions display = Config.Query<DownloadManagerDisplayOptions>();
 
         public DownloadPage()
@@ -52,6 +54,7 @@ namespace DordeNia.DownloadManager.Presentation
             };
             this.timer.Tick += delegate { this.UpdateRows(); };
             this.timer.Start();
+            this.addTimer.Tick += delegate { this.NotifyAdded(); };
             this.display.FilterChanged += delegate { this.ApplyDisplayOptions(); };
             this.ApplyDisplayOptions();
         }
@@ -76,10 +79,9 @@ namespace DordeNia.DownloadManager.Presentation
                 }
             }
 
-            if (properties.Length == 1)
-                NotificationWindow.Notify(Notifications.DownloadAdded, StringTable.GetString("Notifications.Added"), properties[0].FileName);
-            else if (properties.Length > 1)
-                NotificationWindow.Notify(Notifications.ManyDownloadAdded, StringTable.GetString("Notifications.ManyAdded"), properties.Length);
+            this.added.AddRange(properties);
+            this.addTimer.Stop();
+            this.addTimer.Start();
         }
 
         /// <summary>Sets the columns and the rows anew from DownloadManagerDisplayOptions.</summary>
@@ -194,9 +196,9 @@ namespace DordeNia.DownloadManager.Presentation
                 }
 
                 if (download.Status == FilterStatus.Finished)
-                    NotificationWindow.Notify(Notifications.DownloadCompleted, StringTable.GetString("Notifications.Completed"), download.Properties.FileName);
+                    NotificationWindow.Notify(Notifications.DownloadCompleted, StringTable.GetString("Notifications.Completed"), Path.GetFileName(download.FilePath));
                 else
-                    NotificationWindow.Notify(Notifications.DownloadFailed, StringTable.GetString("Notifications.Failed"), download.Properties.FileName);
+                    NotificationWindow.Notify(Notifications.DownloadFailed, StringTable.GetString("Notifications.Failed"), Path.GetFileName(download.FilePath));
             });
         }
 
@@ -205,6 +207,18 @@ namespace DordeNia.DownloadManager.Presentation
         {
             if (this.IsHandleCreated)
                 this.BeginInvoke(action);
+        }
+
+        /// <summary>One popup for the downloads added at once, each URL of a start coming on its own.</summary>
+        private void NotifyAdded()
+        {
+            this.addTimer.Stop();
+            if (this.added.Count == 1)
+                NotificationWindow.Notify(Notifications.DownloadAdded, StringTable.GetString("Notifications.Added"), this.added[0].FileName);
+            else if (this.added.Count > 1)
+                NotificationWindow.Notify(Notifications.ManyDownloadAdded, StringTable.GetString("Notifications.ManyAdded"), this.added.Count);
+
+            this.added.Clear();
         }
 
         private void ShowLog()
