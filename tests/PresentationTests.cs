@@ -32,7 +32,7 @@ namespace DordeNia.Tests
                     while (!call.IsCompleted)
                         Application.DoEvents();
 
-                    call.GetAwaiter().GetResult();
+                    Assert.Null(call.Exception);
                 }
 
                 ListView queue = form.CurrentPage.Controls.OfType<ListView>().Single();
