@@ -188,7 +188,13 @@ namespace DordeNia.DownloadManager.Presentation
             this.Post(delegate
             {
                 ListViewItem item = this.queue.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Tag == download);
-                if (item != null)
+                bool matches = Matches(download, this.display, DateTime.Now);
+                if (item != null && !matches)
+                    item.Remove();
+                else if (item == null && matches)
+                    item = this.queue.Items.Add(this.CreateRow(download));
+
+                if (matches)
                 {
                     this.FillRow(item);
                     if (this.display.QueueScroll == DownloadQueueScroll.Always)
