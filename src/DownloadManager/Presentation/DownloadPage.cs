@@ -173,9 +173,10 @@ namespace DordeNia.DownloadManager.Presentation
                 item.SubItems.Add(values[i]);
         }
 
+        /// <summary>Refreshes the running rows; a status change fills a row's final state.</summary>
         private void UpdateRows()
         {
-            foreach (ListViewItem item in this.queue.Items)
+            foreach (ListViewItem item in this.queue.Items.Cast<ListViewItem>().Where(i => ((Download)i.Tag).Status == FilterStatus.Started))
                 this.FillRow(item);
         }
 
