@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -35,6 +36,8 @@ namespace DordeNia.Tests
         public void SavedValuesComeBackAtLoad()
         {
             Config.ConfigPath = NewFolder();
+            Config.Query<ListFirstOptions>().Names.Add("name");
+            Config.Query<ListFirstOptions>().Count = 3;
             foreach (bool encoded in new[] { true, false })
             {
                 Config.Query<RecoveryOptions>().UsePasswordEncryption = encoded;
@@ -61,6 +64,8 @@ namespace DordeNia.Tests
                 Assert.Equal("user", Config.Query<ProxyOptions>().Credentials.UserName);
                 Assert.Equal(new[] { "disabled.adapter" }, Config.Query<AdapterManagerOptions>().DisabledAdapters);
                 Assert.Equal(encoded, Config.Query<RecoveryOptions>().UsePasswordEncryption);
+                Assert.Equal(new[] { "name" }, Config.Query<ListFirstOptions>().Names);
+                Assert.Equal(3, Config.Query<ListFirstOptions>().Count);
             }
         }
 
@@ -123,6 +128,15 @@ namespace DordeNia.Tests
         internal static string NewFolder()
         {
             return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        }
+
+        [Options(Hidden = true)]
+        public sealed class ListFirstOptions : Options
+        {
+            [SaveRule(Rule = SaveRule.Collection, ChildType = typeof(string))]
+            public List<string> Names { get; } = new List<string>();
+
+            public int Count { get; set; }
         }
     }
 }

@@ -43,7 +43,8 @@ namespace DordeNia.Configuration
 
             var optionClass = options.GetType();
 
-            var properties = optionClass.GetProperties();
+            // Attributes must precede the child elements, so collections and nested options come last.
+            var properties = optionClass.GetProperties().OrderBy(p => SaveRuleAttribute.GetAttribute(p)?.Rule > SaveRule.Standard).ToArray();
             for (int i = 0; i < properties.Length; i++)
             {
                 var pi = properties[i];
@@ -118,7 +119,7 @@ namespace DordeNia.Configuration
             if (settings != null)
                 settings.ReadEnabledValues(reader.GetAttribute("EnabledFields"));
 
-            var properties = options.GetType().GetProperties();
+            var properties = options.GetType().GetProperties().OrderBy(p => SaveRuleAttribute.GetAttribute(p)?.Rule > SaveRule.Standard).ToArray();
             for (int i = 0; i < properties.Length; i++)
             {
                 var pi = properties[i];

@@ -7,6 +7,7 @@ using DordeNia.DownloadManager.Analyzation;
 using System.Runtime.Remoting.Channels;
 using DordeNia.DownloadManager.Plugins;
 using System.Reflection;
+using System.Threading;
 using DordeNia.Workspace.ComponentModel;
 using DordeNia.DownloadManager.Network.ObjectModel;
 
@@ -64,7 +65,10 @@ namespace DordeNia.Startup.Activation
                         downloadPage.ConfigureDownloads(new DownloadProperties[] { downloadProperties });
                     }
                 });
-            // Unlike Activate, this does not check the form or its handle before calling Invoke.
+            // A copy that is still starting has no main form or handle yet, so the URL waits for them.
+            while (Program.Environment.MainForm == null || !Program.Environment.MainForm.IsHandleCreated)
+                Thread.Sleep(100);
+
             Program.Environment.MainForm.Invoke(action);
         }
     }

@@ -23,6 +23,7 @@ namespace DordeNia.Startup.Activation
 
         protected override void ReleaseChannel()
         {
+            this.sponsor.Close();
             RemotingServices.Disconnect(this.service);
             ChannelServices.UnregisterChannel(this.channel);
         }

@@ -10,6 +10,14 @@ namespace DordeNia.Workspace.Forms
             this.Font = new Font(this.Font, FontStyle.Bold);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            Font font = this.Font;
+            base.Dispose(disposing);
+            if (disposing)
+                font.Dispose();
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             SizeF size = e.Graphics.MeasureString(this.Text, this.Font);
