@@ -43,8 +43,7 @@ namespace DordeNia.Configuration
 
             var optionClass = options.GetType();
 
-            // Attributes must precede the child elements, so collections and nested options come last.
-            var properties = optionClass.GetProperties().OrderBy(p => SaveRuleAttribute.GetAttribute(p)?.Rule > SaveRule.Standard).ToArray();
+            var properties = GetOrderedProperties(optionClass);
             for (int i = 0; i < properties.Length; i++)
             {
                 var pi = properties[i];
@@ -65,6 +64,12 @@ namespace DordeNia.Configuration
 
                 this.Write(writer, attr, pi, val);
             }
+        }
+
+        /// <summary>Attributes must precede the child elements, so collections and nested options come last.</summary>
+        private static PropertyInfo[] GetOrderedProperties(Type optionClass)
+        {
+            return optionClass.GetProperties().OrderBy(p => SaveRuleAttribute.GetAttribute(p)?.Rule > SaveRule.Standard).ToArray();
         }
 
         private void Write(XmlWriter writer, SaveRuleAttribute attr, PropertyInfo pi, object val)
@@ -119,7 +124,7 @@ namespace DordeNia.Configuration
             if (settings != null)
                 settings.ReadEnabledValues(reader.GetAttribute("EnabledFields"));
 
-            var properties = options.GetType().GetProperties().OrderBy(p => SaveRuleAttribute.GetAttribute(p)?.Rule > SaveRule.Standard).ToArray();
+            var properties = GetOrderedProperties(options.GetType());
             for (int i = 0; i < properties.Length; i++)
             {
                 var pi = properties[i];
