@@ -15,7 +15,7 @@ namespace DordeNia.Configuration
 {
     internal sealed class OptionsSerializer
     {
-        private bool? _usePasswordEncyption;
+        private bool? _usePasswordEncryption;
 
         public OptionsSerializer()
         {
@@ -318,18 +318,18 @@ namespace DordeNia.Configuration
         {
             get
             {
-                if (!this._usePasswordEncyption.HasValue)
+                if (!this._usePasswordEncryption.HasValue)
                 {
                     var rec = Config.Query<RecoveryOptions>();
                     return rec.UsePasswordEncryption;
                 }
 
-                return this._usePasswordEncyption.Value;
+                return this._usePasswordEncryption.Value;
             }
 
             set
             {
-                this._usePasswordEncyption = value;
+                this._usePasswordEncryption = value;
             }
         }
     }
