@@ -267,7 +267,7 @@ namespace DordeNia.Configuration
 
                 var domain = reader.GetAttribute("Domain");
                 var username = reader.GetAttribute("UserName");
-                var password = !this.UsePasswordEncryption ? reader.GetAttribute("Password") : Base64Decrypt(reader.GetAttribute("Password"));
+                var password = !this.UsePasswordEncryption ? reader.GetAttribute("Password") : Base64Decode(reader.GetAttribute("Password"));
                 return new Credentials(domain, username, password);
             }
 
@@ -299,7 +299,7 @@ namespace DordeNia.Configuration
             return Convert.ChangeType(attribute, pi.PropertyType);
         }
 
-        private string Base64Decrypt(string value)
+        private string Base64Decode(string value)
         {
             string result;
             try
