@@ -4,7 +4,7 @@ namespace DordeNia.Configuration
 {
     public enum OnSaveErrorAction
     {
-        [EnumName("OnSaveErrorAction.WindowPositionSave")]
+        [EnumName("OnSaveErrorAction.ShowChangePathDialog")]
         ShowChangePathDialog,
 
         [EnumName("OnSaveErrorAction.Ignore")]
