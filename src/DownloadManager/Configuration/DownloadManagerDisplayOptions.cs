@@ -1,6 +1,5 @@
 using System;
 using DordeNia.Configuration.ComponentModel;
-using DordeNia.DownloadManager.Configuration;
 
 namespace DordeNia.DownloadManager.Configuration
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
-using DordeNia.DownloadManager;
 using DordeNia.DownloadManager.Presentation;
-using DordeNia.DownloadManager.Scheduling;
 using DordeNia.DownloadManager.Analyzation;
-using System.Runtime.Remoting.Channels;
-using DordeNia.DownloadManager.Plugins;
-using System.Reflection;
 using System.Threading;
 using DordeNia.Workspace.ComponentModel;
 using DordeNia.DownloadManager.Network.ObjectModel;

@@ -136,7 +136,7 @@ namespace DordeNia.DownloadManager.Network.Adapters {
                     path = path.Trim(new Char[] { '/' });
 
                     int index = path.LastIndexOf('/');
-                    String name = null; ;
+                    String name = null;
 
                     if(index > 0) {
                         if((name = path.Substring(index + 1)).Length > 0) {
